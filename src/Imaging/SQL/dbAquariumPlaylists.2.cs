@@ -58,7 +58,7 @@ namespace Imaging.SQL {
 			dbAquariumPlaylist usr = new dbAquariumPlaylist( "", name, description, index, isdefault, false );
 			if (_lists.Insert(usr)) {
 				if (isdefault) {
-					this.SetPlaylistAsDefault( name );
+					this.SetPlaylistAsDefault( usr.ID );
 				}
 				this.Load();
 				return true;
@@ -288,7 +288,7 @@ namespace Imaging.SQL {
 			dbAquariumPlaylist usr = new dbAquariumPlaylist("", name, description, index, isdefault, false);
 			if (_lists.Insert(usr)) {
 				if (isdefault) {
-					this.SetPlaylistAsDefault(name);
+					this.SetPlaylistAsDefault(usr.ID);
 				}
 				this.Load();
 				return true;

@@ -1,0 +1,18 @@
+using System;
+
+namespace Imaging.SQL
+{
+	public class Diagnosis
+	{
+		public Diagnosis(string id, string name, bool isExternal)
+		{
+			ID = id;
+			Name = name;
+			IsExternal = isExternal;
+		}
+
+		public string ID { get; set; }
+		public string Name { get; set; }
+		public bool IsExternal { get; set; }
+	}
+}
