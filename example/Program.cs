@@ -17,8 +17,11 @@ class Program
         dbQueryParameters parameters = new dbQueryParameters();
         parameters.Add("@presID", SqlDbType.UniqueIdentifier, presID);
         db.ExecuteCommand("DELETE FROM AquariumPresentation WHERE presID = @presID", parameters);
+        parameters.Add("@name", SqlDbType.NVarChar, "Brushing with braces");
+        parameters.Add("@keywords", SqlDbType.NVarChar, "hygiene brackets");
+        parameters.Add("@file", SqlDbType.NVarChar, "brushing.mp4");
         db.ExecuteCommand("INSERT INTO AquariumPresentation (presID, presDescription, presKeywords, presFileName, presDateAdded, presIsFavorite) " +
-            "VALUES (@presID, 'Brushing with braces', 'hygiene brackets', 'brushing.mp4', GETDATE(), 1)", parameters);
+            "VALUES (@presID, @name, @keywords, @file, GETDATE(), 1)", parameters);
 
         PlayList lists = new PlayList();
         if (lists["Example visit"] != null)

@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Stand-in for the program's SQL Server: starts a private MariaDB server on 127.0.0.1 only, with
 # its data in a temporary folder, and loads the schema (src/Database/Aquarium.sql) into the
-# database "misario". Run again while it is up, it only loads the schema afresh.
+# database "misario". Table names and their aliases match whatever their letter case, as in SQL
+# Server. Run again while it is up, it only loads the schema afresh.
 # The library reaches it through the [Database] section of Misario.ini (see README.md).
 set -euo pipefail
 port=${SQLSERVER_STANDIN_PORT:-33306}

@@ -71,6 +71,7 @@ namespace BELVIVEL.Utility.Tests
             Assert.True(loaded.Delete(emails.Rows[0].ID));
             Assert.False(loaded.Delete(emails.Rows[0].ID));
             Assert.Empty(new dbAquariumEmails("", "").Rows);
+            Assert.Empty(new dbAquariumEmails("WHERE emailNoSuchColumn = 1", "").Rows);
         }
     }
 }
