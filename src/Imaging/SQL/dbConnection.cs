@@ -16,10 +16,6 @@ namespace Imaging.SQL
 	/// </summary>
 	public class dbConnection
 	{
-		public dbConnection()
-		{
-		}
-
 		/*********************************************************************
 		 *      OpenRecordset
 		 *		Runs a query and reads the whole result into memory; the reader
