@@ -70,6 +70,8 @@ namespace BELVIVEL.Utility.Tests
             Assert.Equal(Resource.FavoritesLibTooltip, dbAquariumPlaylists.GetLibraryTooltip(Resource.Favorites));
             Assert.Equal("", dbAquariumPlaylists.GetLibraryTooltip(Guid.NewGuid().ToString()));
             Assert.Equal("", dbAquariumPlaylists.GetLibraryTooltip("No such library"));
+            Settings.Exec("DELETE FROM AquariumLibrary WHERE libID = @p0", ids[2]);
+            Assert.Equal("", dbAquariumPlaylists.GetLibraryName(3));
         }
 
         [Fact]

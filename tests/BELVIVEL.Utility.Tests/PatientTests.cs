@@ -58,6 +58,18 @@ namespace BELVIVEL.Utility.Tests
         }
 
         [Fact]
+        public void ABirthdateThatIsNoDateIsLeftUnsetAndTheRestLoads()
+        {
+            Settings.Write();
+            foreach (string birthdate in new[] { "07/15/1982", "02-30-1990" })
+            {
+                WritePF("P103", "P103" + Sep + "Poe" + Sep + "Ann" + Sep + birthdate + Sep + "1" + Sep + "F", "0", "[Misario]", "LastName=Poe");
+                pfPatient patient = new pfPatient("P103");
+                Assert.Equal(new object[] { default(DateTime), "F", 2, "Poe" }, new object[] { patient.Birthdate, patient.Gender, patient.Norm, patient.LastName });
+            }
+        }
+
+        [Fact]
         public void ATimepointLoadsItsImagesInNumericTypeOrder()
         {
             Settings.Reset("TimepointImages");

@@ -123,6 +123,7 @@ namespace BELVIVEL.Utility.Tests
             Assert.True(loaded.Delete(0));
             Assert.True(loaded.Delete(item.ID));
             Assert.Empty(Items(playlist.ToString()).Rows);
+            Assert.False(item.SaveToDB());
         }
     }
 }

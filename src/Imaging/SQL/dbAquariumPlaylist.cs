@@ -341,7 +341,7 @@ namespace Imaging.SQL {
 			if (lst.Rows.Count == 1) {
 				return lst.Update(0, this);
 			}
-			return true;
+			return false;
 		}
 	}
 }

@@ -282,10 +282,11 @@ namespace Imaging.SQL
                 {
                     // Reads origIndex+1 rows so the reader rests on the wanted row. For
                     // LIB_SURGERY, origIndex 1 gives two reads, landing on the second row.
+                    // With fewer rows there is no such library, and its name is empty.
                     while (origIndex >= 0)
                     {
                         if (dr.Read() == false)
-                            break;
+                            return "";
                         origIndex--;
                     }
                     // An empty localized name falls back to the untranslated libName column.

@@ -113,8 +113,13 @@ namespace Imaging.SQL
 
         public bool Delete(string searchtext)
         {
-            string text = "DELETE FROM AquariumSearches WHERE searchText" + MisarioSettings.GetLocaleColumnID() + " = " + sql.sqlString(searchtext);
-            return (sql.ExecuteCommand(text) > 0);
+            string text = "DELETE FROM AquariumSearches WHERE searchText" + MisarioSettings.GetLocaleColumnID() + " = N" + sql.sqlString(searchtext);
+            if (sql.ExecuteCommand(text) > 0)
+            {
+                _rows.RemoveAll(row => string.Compare(row.SearchText, searchtext, true) == 0);
+                return true;
+            }
+            return false;
         }
 
         public bool DeleteAll()

@@ -37,6 +37,7 @@ namespace Imaging.Reports.AnnotationDialog
             // Selecting index 0 makes a fresh panel report Solid; with no selection
             // GetAnnotationProperties would leave the dash style unset.
             PenStyle.SelectedIndex = 0;
+            PenWidthValue.OnValueChanged += PenWidthValue_OnValueChanged;
         }
         #endregion //Constructor
 
@@ -175,13 +176,10 @@ namespace Imaging.Reports.AnnotationDialog
                 // Only red, green and blue are copied, so the resulting colour is always fully
                 // opaque.
                 ColorBtn.Fill = new SolidColorBrush(System.Windows.Media.Color.FromRgb(dlg.Color.R, dlg.Color.G, dlg.Color.B));
+                this.RaisePropertiesChanged();
             }
 
             dlg.Dispose();
-            
-            // This is raised even when the dialog is cancelled, because there is no _Updating
-            // check here.
-            this.RaisePropertiesChanged();
         }
 
         private void PenWidthValue_OnValueChanged(object sender, double val)

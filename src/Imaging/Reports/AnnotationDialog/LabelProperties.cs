@@ -28,6 +28,7 @@ namespace Imaging.Reports.AnnotationDialog
 
             this.TxtFontName.Text = "Verdana";
             this.FontSizeValue.Value = 12;
+            this.FontSizeValue.OnValueChanged += this.FontSizeValue_OnValueChanged;
         }
 
         #endregion
@@ -264,12 +265,12 @@ namespace Imaging.Reports.AnnotationDialog
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.ColorBtn.Fill = new SolidColorBrush(System.Windows.Media.Color.FromRgb(dlg.Color.R, dlg.Color.G, dlg.Color.B));
+
+                if (this.OnPropertiesChanged != null)
+                    this.OnPropertiesChanged();
             }
 
             dlg.Dispose();
-
-            if (this.OnPropertiesChanged != null)
-                this.OnPropertiesChanged();
         }
 
         private void BorderColorBtn_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -279,12 +280,12 @@ namespace Imaging.Reports.AnnotationDialog
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.BorderColorBtn.Fill = new SolidColorBrush(System.Windows.Media.Color.FromRgb(dlg.Color.R, dlg.Color.G, dlg.Color.B));
+
+                if (this.OnPropertiesChanged != null)
+                    this.OnPropertiesChanged();
             }
 
             dlg.Dispose();
-
-            if (this.OnPropertiesChanged != null)
-                this.OnPropertiesChanged();
         }
 
         private void FontSelectBtn_Click(object sender, RoutedEventArgs e)
@@ -318,6 +319,9 @@ namespace Imaging.Reports.AnnotationDialog
                 if (this.OnPropertiesChanged != null)
                     this.OnPropertiesChanged();
             }
+
+            dlg.Dispose();
+            f.Dispose();
         }
 
         private void BorderStyle_SelectionChanged(object sender, SelectionChangedEventArgs e)

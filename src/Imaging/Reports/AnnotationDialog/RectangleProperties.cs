@@ -27,6 +27,7 @@ namespace Imaging.Reports.AnnotationDialog
             this.InitializeComponent();
 
             this.PenStyle.SelectedIndex = 0;
+            this.PenWidthValue.OnValueChanged += this.PenWidthValue_OnValueChanged;
         }
 
         #endregion
@@ -184,12 +185,12 @@ namespace Imaging.Reports.AnnotationDialog
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.ColorBtn.Fill = new SolidColorBrush(System.Windows.Media.Color.FromRgb(dlg.Color.R, dlg.Color.G, dlg.Color.B));
+
+                if (this.OnPropertiesChanged != null)
+                    this.OnPropertiesChanged();
             }
             
             dlg.Dispose();
-
-            if (this.OnPropertiesChanged != null)
-                this.OnPropertiesChanged();
         }
 
         private bool _Updating;
