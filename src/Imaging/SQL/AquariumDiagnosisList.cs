@@ -90,8 +90,7 @@ namespace Imaging.SQL
             DataTableReader Data = sql.OpenRecordset(query, false);
             if (Data != null && Data.HasRows)
             {
-                String all = "All";
-                all = BELVIVEL.Utility.Resources.Resource.All;
+                String all = BELVIVEL.Utility.Resources.Resource.All;
                 Diagnosis diag = new Diagnosis("", all, false);
                 _diagnosis.Add(diag);
 

@@ -34,8 +34,7 @@ namespace Imaging.SQL
         //if playlistID is not blank, then use it with custom sql queries that list fixed presIDs
         public bool Load()
         {
-            String all = "All";
-            all = BELVIVEL.Utility.Resources.Resource.All;
+            String all = BELVIVEL.Utility.Resources.Resource.All;
             _treatment.Clear();
 
             string query = "SELECT treatID, treatName" + MisarioSettings.GetLocaleColumnID() + ", treatExternal, treatName treatName_english FROM AquariumTreatment ";

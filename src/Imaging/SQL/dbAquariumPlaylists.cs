@@ -88,8 +88,7 @@ namespace Imaging.SQL
                 dbApplicationOptions appopts = new dbApplicationOptions("WHERE aoKey = 'AQDefaultLib'", "");
                 if (appopts != null && appopts.Rows != null && appopts.Rows.Count > 0)
                 {
-                    List<dbApplicationOption> row = appopts.Rows;
-                    string x = row[0].Value;
+                    string x = appopts.Rows[0].Value;
                     _defaultLibraryId = x;
 
                     foreach (KeyValuePair<LIBRARY_ID, string> kvp in strLibraries)
@@ -548,7 +547,7 @@ namespace Imaging.SQL
 				if(dr.HasRows)
 				{
                     string spname;
-                    string pid, pdesc;
+                    string pdesc;
 					int idx;
 					bool isDefault;
 					while(dr.Read())

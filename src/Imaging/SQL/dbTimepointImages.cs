@@ -99,7 +99,7 @@ namespace Imaging.SQL
 
                     dbTimepointImage tp = new dbTimepointImage(id, patid, tpid, file, date, keywords, notes, type);
 
-                    Add((TimepointImage)tp);
+                    Add(tp);
                 }
             }
         }
