@@ -88,11 +88,11 @@ namespace Imaging.SQL
                 dbApplicationOptions appopts = new dbApplicationOptions("WHERE aoKey = 'AQDefaultLib'", "");
                 if (appopts != null && appopts.Rows != null && appopts.Rows.Count > 0)
                 {
-                    string x = appopts.Rows[0].Value;
-                    _defaultLibraryId = x;
+                    string libraryKey = appopts.Rows[0].Value;
+                    _defaultLibraryId = libraryKey;
 
                     foreach (KeyValuePair<LIBRARY_ID, string> kvp in strLibraries)
-                        if (x.CompareTo(kvp.Value) == 0)
+                        if (libraryKey.CompareTo(kvp.Value) == 0)
                             return (int)kvp.Key;
                 }
                 return -1;
@@ -289,10 +289,10 @@ namespace Imaging.SQL
                         origIndex--;
                     }
                     // An empty localized name falls back to the untranslated libName column.
-                    string x = dr.IsDBNull(0) ? "" : dr.GetString(0);
-                    if (x.Trim().Length == 0)
-                        x = dr.IsDBNull(1) ? "" : dr.GetString(1);
-                    return x;
+                    string name = dr.IsDBNull(0) ? "" : dr.GetString(0);
+                    if (name.Trim().Length == 0)
+                        name = dr.IsDBNull(1) ? "" : dr.GetString(1);
+                    return name;
                 }
                 break;
             default:
@@ -525,13 +525,13 @@ namespace Imaging.SQL
 			// The column order is fixed: five base columns, then one name per locale, then one
 			// description per locale. The fallback reads below depend on these offsets.
 			string sqlx = "SELECT playlistID, playlistName, playlistDescription, playlistIndex, playlistDefault";
-            string sqlez = "";
+            string descriptionColumns = "";
             foreach (int cid in MisarioSettings.localeCultures.Values)
             {
                 sqlx += ", playlistName" + cid.ToString();
-                sqlez +=  ", playlistDescription" + cid.ToString();
+                descriptionColumns +=  ", playlistDescription" + cid.ToString();
             }
-            sqlx += sqlez + " FROM AquariumPlaylists ";
+            sqlx += descriptionColumns + " FROM AquariumPlaylists ";
 			if(where.Length > 0)
 				sqlx += " " + where;
 			if(orderby.Length > 0)
